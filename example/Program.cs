@@ -166,8 +166,7 @@ public static class Program {
 		Console.WriteLine(string.Join(" | ", new[] { "StartCamera", "GameCamera" }.Select(n => GameObject.Find(n)).Select(c =>
 			$"{c.name} {(c.GetComponent<Camera>().enabled ? "on" : "off")} {c.transform.position} rot{c.transform.eulerAngles}"))
 			+ $" | gameOverTrig {GameObject.Find("gameOverTrig").transform.position}");
-		Console.WriteLine("floors " + X("Floor1") + " " + X("Floor2") + " | buildings " + X("Build1") + " " + X("Build2") + " " + X("Build3") + " " + X("Build4")
-			+ " far " + X("FarBuild"));
+		Console.WriteLine("x: " + string.Join(" ", new[] { "Floor1", "Floor2", "Build1", "Build2", "Build3", "Build4", "FarBuild" }.Select(n => n + " " + X(n))));
 		GameObject glass = GameObject.Find("Glass");
 		Console.WriteLine($"glass {(glass.GetComponent<Renderer>().enabled ? "shown" : "hidden")}, emitter {(GameObject.Find("GlassShards").particleEmitter.emit ? "on" : "off")}"
 			+ $" | background offset {GameObject.Find("Background").GetComponent<Renderer>().material.GetTextureOffset("_MainTex")}");

@@ -19,8 +19,18 @@ public class GameTests {
 	static T Get<T>(string name) where T : class => GameObject.Find(name).GetComponent<T>();
 	static Vector3 At(string name) => GameObject.Find(name).transform.position;
 	static charMovement Char => Get<charMovement>("Char");
+	static Rigidbody Body => Get<Rigidbody>("Char");
+	static Animation Anim => Get<Animation>("Girl");
 	static DisplayObject Ui(string name) => ((MovieClip)MovieClipOverlayCameraBehaviour.instance.stage.children[0]).getChildByName(name);
 	static string Text => ((TextField)Ui("txt")).text;
+
+	static string Output(params string[] lines) {
+		TextWriter stdout = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { Do(lines); } finally { Console.SetOut(stdout); }
+		return output.ToString();
+	}
 
 	static void StartRun() => Do("frames 1", "ui down startBtn", "ui up startBtn");
 
@@ -56,16 +66,16 @@ public class GameTests {
 	public void JumpAirJumpThenRefusedUntilLanding() {
 		StartRun();
 		Do("enter footCollider Floor1", "click", "frames 1");
-		Assert.Equal(10f, Get<Rigidbody>("Char").velocity.y);
+		Assert.Equal(10f, Body.velocity.y);
 		Do("exit footCollider Floor1", "click", "frames 1");
-		Assert.Equal(20f, Get<Rigidbody>("Char").velocity.y);
+		Assert.Equal(20f, Body.velocity.y);
 		Do("place Char 0 1 0", "enter footCollider Char", "enter footCollider Glass", "touch", "frames 1");
-		Assert.Equal(20f, Get<Rigidbody>("Char").velocity.y);
+		Assert.Equal(20f, Body.velocity.y);
 		Assert.False(Get<footCollide>("footCollider").isGround);
 		Do("enter footCollider Floor2", "touch", "frames 1");
-		Assert.Equal(10f, Get<Rigidbody>("Char").velocity.y);
+		Assert.Equal(10f, Body.velocity.y);
 		Do("exit footCollider Floor2", "click", "frames 1");
-		Assert.Equal(20f, Get<Rigidbody>("Char").velocity.y);
+		Assert.Equal(20f, Body.velocity.y);
 	}
 
 	[Fact]
@@ -104,8 +114,8 @@ public class GameTests {
 		Assert.False(Char.isLose);
 		Do("enter loseTrigger FarBuild", "frames 2");
 		Assert.True(Char.isLose);
-		Assert.Equal(20f, Get<Rigidbody>("Char").torque.z);
-		Assert.Equal(RigidbodyConstraints.None, Get<Rigidbody>("Char").constraints);
+		Assert.Equal(20f, Body.torque.z);
+		Assert.Equal(RigidbodyConstraints.None, Body.constraints);
 	}
 
 	[Fact]
@@ -129,15 +139,15 @@ public class GameTests {
 	[Fact]
 	public void AnimationFollowsTheCharState() {
 		Do("frames 1");
-		Assert.True(Get<Animation>("Girl").IsPlaying("standing"));
-		Assert.Equal(1.5f, Get<Animation>("Girl")["run"].speed);
+		Assert.True(Anim.IsPlaying("standing"));
+		Assert.Equal(1.5f, Anim["run"].speed);
 		StartRun();
 		Do("frames 1");
-		Assert.True(Get<Animation>("Girl").IsPlaying("jump"));
+		Assert.True(Anim.IsPlaying("jump"));
 		Do("enter footCollider Floor1", "frames 1");
-		Assert.True(Get<Animation>("Girl").IsPlaying("run"));
+		Assert.True(Anim.IsPlaying("run"));
 		Do("enter loseTrigger Floor1", "frames 1");
-		Assert.True(Get<Animation>("Girl").IsPlaying("fall"));
+		Assert.True(Anim.IsPlaying("fall"));
 		Assert.Equal(354.29f, Get<Camera>("GameCamera").transform.eulerAngles.y, 2);
 	}
 
@@ -185,20 +195,12 @@ public class GameTests {
 
 	[Fact]
 	public void MenuCachesAndShowsTheInterstitial() {
-		TextWriter stdout = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { Do("frames 1"); } finally { Console.SetOut(stdout); }
-		Assert.StartsWith("Chartboost.cacheInterstitial: Main Menu\nChartboost.showInterstitial: Main Menu\n", output.ToString());
+		Assert.StartsWith("Chartboost.cacheInterstitial: Main Menu\nChartboost.showInterstitial: Main Menu\n", Output("frames 1"));
 	}
 
 	[Fact]
 	public void AWrongCommandGetsOneLineAndTheRunGoesOn() {
-		TextWriter stdout = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { Do("jump", "enter Nobody Char", "frames x"); } finally { Console.SetOut(stdout); }
-		Assert.Equal(3, output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
+		Assert.Equal(3, Output("jump", "enter Nobody Char", "frames x").Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
 		Do("frames 1");
 		Assert.Equal("7M", Text);
 	}
