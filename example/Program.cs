@@ -33,23 +33,22 @@ public static class Program {
 		return o;
 	}
 
-	static Transform Platform(string name, float x, float y, float z) {
-		GameObject o = Add(name, x, y, z, "Platform");
+	/// <summary>An object that the physics reports contacts for.</summary>
+	static GameObject WithCollider(string name, float x, float y, float z, string tag = "Untagged") {
+		GameObject o = Add(name, x, y, z, tag);
 		o.AddComponent<Collider>();
-		return o.transform;
+		return o;
 	}
 
+	static Transform Platform(string name, float x, float y, float z) => WithCollider(name, x, y, z, "Platform").transform;
+
 	static void Scene0() {
-		GameObject chr = Add("Char", 0f, 1f, 0f, "Player");
-		chr.AddComponent<Collider>();
+		GameObject chr = WithCollider("Char", 0f, 1f, 0f, "Player");
 		chr.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
 		chr.AddComponent<charMovement>();
-		GameObject foot = Add("footCollider", 0f, 0.5f, 0f);
-		foot.AddComponent<Collider>();
+		GameObject foot = WithCollider("footCollider", 0f, 0.5f, 0f);
 		foot.AddComponent<footCollide>();
-		GameObject lose = Add("loseTrigger", 0.5f, 1f, 0f);
-		lose.AddComponent<Collider>();
-		lose.AddComponent<loseTrigger>();
+		WithCollider("loseTrigger", 0.5f, 1f, 0f).AddComponent<loseTrigger>();
 
 		Camera startCam = Add("StartCamera", 0f, 2f, -10f).AddComponent<Camera>();
 		GameObject gameCamObj = Add("GameCamera", 1f, 1f, -10f);
@@ -64,8 +63,7 @@ public static class Program {
 		anim.LookAt = chr.transform;
 		anim.myCam = gameCam;
 
-		GameObject gameOver = Add("gameOverTrig", 2f, -10f, 0f);
-		gameOver.AddComponent<Collider>();
+		GameObject gameOver = WithCollider("gameOverTrig", 2f, -10f, 0f);
 		gameOver.AddComponent<GameOverTrig>();
 		gameOver.AddComponent<XAxisFollow>().target = chr.transform;
 
@@ -85,8 +83,7 @@ public static class Program {
 		level.FarBuild = Platform("FarBuild", 150f, 0f, 60f);
 		level.target = chr.transform;
 
-		GameObject glass = Add("Glass", 30f, 1f, 0f);
-		glass.AddComponent<Collider>();
+		GameObject glass = WithCollider("Glass", 30f, 1f, 0f);
 		glass.AddComponent<Renderer>();
 		GameObject shards = Add("GlassShards", 0f, 0f, 0f);
 		shards.AddComponent<ParticleEmitter>();
