@@ -77,8 +77,8 @@ public class charMovement : MonoBehaviour {
 			if(Input.touchCount == 0) return;
 			
 			// Touch is checked in addition to the mouse; on devices that report both for one tap,
-			// the second check can count as an air jump.
-			if(Input.GetTouch(0).phase == TouchPhase.Began) {
+			// a jump already made this frame keeps the touch from jumping again.
+			if(!isJump && Input.GetTouch(0).phase == TouchPhase.Began) {
 				if(fotsc.isGround) {
 					rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, 0);
 					rigidbody.AddForce (0.0f, jumpSpeed, 0.0f, ForceMode.Impulse);

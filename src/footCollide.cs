@@ -3,6 +3,7 @@ using UnityEngine;
 public class footCollide : MonoBehaviour {
 	
 	public bool isGround;
+	int platforms;
 
 	// Use this for initialization
 	void Start () {
@@ -15,18 +16,20 @@ public class footCollide : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// One flag with no counter: leaving any platform clears it even while another is still
+	/// Counts the platforms touched, so that leaving one keeps the flag while another is still
 	/// touched.
 	/// </summary>
 	void OnTriggerEnter (Collider other) {
 		if(other.gameObject.tag == "Platform") {
+			platforms++;
 			isGround = true;
 		}
 	}
 	
 	void OnTriggerExit (Collider other) {
 		if(other.gameObject.tag == "Platform") {
-			isGround = false;
+			platforms--;
+			isGround = platforms > 0;
 		}
 	}
 }

@@ -103,15 +103,17 @@ public enum ForceMode { Impulse }
 
 public enum RigidbodyConstraints { None = 0, FreezeRotation = 112 }
 
-/// <summary>Keeps what it is told; nothing moves by itself.</summary>
+/// <summary>Keeps what it is told; nothing moves by itself, but impulses wait for the physics step.</summary>
 public class Rigidbody : Component {
 	public float mass = 1f;
 	public Vector3 velocity;
 	public RigidbodyConstraints constraints;
 	/// <summary>The sum of the torques added.</summary>
 	public Vector3 torque;
+	/// <summary>The impulses added since the last physics step, which adds them to the velocity.</summary>
+	internal Vector3 impulse;
 
-	public void AddForce(float x, float y, float z, ForceMode mode) => velocity = velocity + new Vector3(x, y, z) * (1f / mass);
+	public void AddForce(float x, float y, float z, ForceMode mode) => impulse = impulse + new Vector3(x, y, z) * (1f / mass);
 	public void AddTorque(Vector3 t) => torque = torque + t;
 }
 
@@ -200,8 +202,8 @@ public static class PlayerLoop {
 		levels[index]();
 	}
 
-	/// <summary>Start on new behaviours, then FixedUpdate, Update and LateUpdate on every live one; a
-	/// level asked for is loaded at the end of the frame.</summary>
+	/// <summary>Start on new behaviours, then FixedUpdate, Update and LateUpdate on every live one; the
+	/// physics step adds the impulses, and a level asked for is loaded at the end of the frame.</summary>
 	public static void Frame() {
 		Time.frameCount++;
 		Time.time += Time.deltaTime;
@@ -212,6 +214,10 @@ public static class PlayerLoop {
 		}
 		foreach (string step in new[] { "FixedUpdate", "Update", "LateUpdate" })
 			foreach (MonoBehaviour b in live) b.Call(step);
+		foreach (Rigidbody r in GameObject.loaded.SelectMany(o => o.components).OfType<Rigidbody>()) {
+			r.velocity = r.velocity + r.impulse;
+			r.impulse = new Vector3(0f, 0f, 0f);
+		}
 		Input.mouseButton0Down = false;
 		Input.touches = new Touch[0];
 		if (pendingLevel is int level) {
