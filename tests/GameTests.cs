@@ -75,7 +75,8 @@ public class GameTests {
 		Do("enter footCollider Floor2", "touch", "frames 1");
 		Assert.Equal(10f, Body.velocity.y);
 		Do("exit footCollider Floor2", "click", "frames 1");
-		Assert.Equal(20f, Body.velocity.y);		Do("enter footCollider Floor1", "enter footCollider Floor2", "exit footCollider Floor1", "click", "touch", "frames 1");
+		Assert.Equal(20f, Body.velocity.y);
+		Do("enter footCollider Floor1", "enter footCollider Floor2", "exit footCollider Floor1", "click", "touch", "frames 1");
 		Assert.Equal(10f, Body.velocity.y);
 	}
 
