@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class charMovement : MonoBehaviour {
 
-	footCollide fotsc;
+	footCollide footColli;
 	
 	int jumpTime;
 	public bool isJump;
@@ -22,7 +22,7 @@ public class charMovement : MonoBehaviour {
 	void Start () {
 		
 		GameObject footCo = GameObject.Find("footCollider");
-		fotsc = footCo.GetComponent<footCollide>();
+		footColli = footCo.GetComponent<footCollide>();
 	}
 	
 	// Update is called once per frame
@@ -40,7 +40,7 @@ public class charMovement : MonoBehaviour {
 			
 			// isJump is set in the same frame as the impulse and counted on the next frame. This
 			// keeps the take-off frame, still on the ground, from resetting the count.
-			if(fotsc.isGround) {
+			if(footColli.isGround) {
 			
 				if(isJump) {
 					jumpTime++;
@@ -59,7 +59,7 @@ public class charMovement : MonoBehaviour {
 			}
 			
 			if(Input.GetMouseButtonDown(0)) {
-				if(fotsc.isGround) {
+				if(footColli.isGround) {
 					// Vertical speed is zeroed first so every jump has the same height whether the
 					// body is rising or falling; z speed is also cleared.
 					rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, 0);
@@ -79,7 +79,7 @@ public class charMovement : MonoBehaviour {
 			// Touch is checked in addition to the mouse; on devices that report both for one tap,
 			// a jump already made this frame keeps the touch from jumping again.
 			if(!isJump && Input.GetTouch(0).phase == TouchPhase.Began) {
-				if(fotsc.isGround) {
+				if(footColli.isGround) {
 					rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, 0);
 					rigidbody.AddForce (0.0f, jumpSpeed, 0.0f, ForceMode.Impulse);
 					isJump = true;
