@@ -34,7 +34,7 @@ public class GlassEffect : MonoBehaviour {
 			renderer.enabled = false;
 			// The emitter is moved onto this object before emitting, so one shared emitter can
 			// serve several objects.
-			partic.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+			partic.transform.position = transform.position;
 			partic.particleEmitter.emit = true;
 			isPlay = true;
 		}

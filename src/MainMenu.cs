@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour {
 			if(countSc > 10) {
 				countSc = 0;
 				score++;
-				txt.text = (score).ToString() + "M";
+				txt.text = score.ToString() + "M";
 			}
 		}
 		
@@ -170,7 +170,7 @@ public class MainMenu : MonoBehaviour {
 		txt.x = Screen.width/2-txt.width/2;
 		txt.y = 20.0f;
 		int point = PlayerPrefs.GetInt("BestScore");
-		txt.text = (point).ToString() + "M";
+		txt.text = point.ToString() + "M";
 		
 		title.x = Screen.width/2;
 		startBtn.x = Screen.width/2;
