@@ -13,7 +13,7 @@ public class CamFollow : MonoBehaviour {
 	void LateUpdate () {
 		// Runs in LateUpdate so it reads the target after this frame's movement; the height is
 		// then held between -1 and 6.
-		transform.position = new Vector3(tar.position.x + 1.0f, tar.transform.position.y, transform.position.z);
+		transform.position = new Vector3(tar.position.x + 1.0f, tar.position.y, transform.position.z);
 		
 		if(transform.position.y < -1.0f) {
 			transform.position = new Vector3(transform.position.x, -1.0f, transform.position.z);
